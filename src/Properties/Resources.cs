@@ -1,0 +1,54 @@
+using System.ComponentModel;
+using System.Globalization;
+using System.Resources;
+
+namespace GameOfLife2.Properties
+{
+    public class Resources
+    {
+        private static ResourceManager _resMgr;
+
+        private static CultureInfo _resCulture;
+
+        public Resources() 
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// The manager is created on first access and reused. Its base name must match the embedded
+        /// resource's name in this assembly.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public static ResourceManager ResourceManager
+        {
+            get
+            {
+                if (Resources._resMgr == null)
+                {
+                    ResourceManager resman = new ResourceManager("GameOfLife2.Properties.Resources", typeof(Resources).Assembly);
+                    Resources._resMgr = resman;
+                }
+
+                return Resources._resMgr;
+            }
+        }
+
+        /// <summary>
+        /// This value is only stored here; nothing shown reads it.
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public static CultureInfo Culture
+        {
+            get
+            {
+                return Resources._resCulture;
+            }
+
+            set
+            {
+                Resources._resCulture = value;
+            }
+        }
+    }
+}
