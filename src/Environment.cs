@@ -14,6 +14,7 @@ namespace GameOfLife2
 	/// 
 	/// @see 		Organism
 	/// </summary>
+	[Serializable]
 	public partial class Environment : java.io.Serializable
 	{
 		private Organism [][] grid;
@@ -69,6 +70,50 @@ namespace GameOfLife2
 			// changes the contents of grid.
 			grid = tempGrid;
 		}// end updateGrid
+		
+		
+		/// <summary>
+		/// Makes the next generation by the rules held in this Environment, read from grid.
+		/// </summary>
+		/// <returns>a new grid; grid itself is left unchanged</returns>
+		private Organism[][] applyOrigionalRules()
+		{
+			// Every slot starts dead; a survivor keeps its own Organism, so its age and sickness
+			// carry on into ageCells.
+			Organism[][] tempGrid = newGrid();
+			for(int y = 0; y < grid.Length;y++)
+			{
+				for(int x = 0; x < grid[y].Length;x++)
+				{
+					int neighbors = getNeighbors(grid, y, x);
+					if(grid[y][x].getAlive())
+					{
+						if(neighbors >= lowNeighbors && neighbors <= highNeighbors)
+							tempGrid[y][x] = grid[y][x];
+					}
+					else if(neighbors == deadToLife)
+						tempGrid[y][x] = new Organism(true, cyclesPerLifeStage, daysToDieWithDisease, diseaseProb, aging);
+				}
+			}// end for
+			return tempGrid;
+		}// end applyOrigionalRules
+		
+		
+		/// <summary>
+		/// Makes a 50 by 50 grid of dead Organisms.
+		/// </summary>
+		/// <returns>the new grid</returns>
+		private Organism[][] newGrid()
+		{
+			Organism[][] tempGrid = new Organism[50][];
+			for(int y = 0; y < tempGrid.Length;y++)
+			{
+				tempGrid[y] = new Organism[50];
+				for(int x = 0; x < tempGrid[y].Length;x++)
+					tempGrid[y][x] = new Organism(false, cyclesPerLifeStage, daysToDieWithDisease, diseaseProb, aging);
+			}// end for
+			return tempGrid;
+		}// end newGrid
 		
 		
 		/// <summary>

@@ -9,7 +9,7 @@ namespace GameOfLife2
     [Serializable]
     public class Organism
     {
-        static Random rand;
+        static Random rand = new Random();
 
         private bool alive;
 

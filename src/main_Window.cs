@@ -3,6 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace GameOfLife2
 {
@@ -508,7 +510,7 @@ namespace GameOfLife2
 		/// <summary>
 		/// The main entry point for the application.
 		/// </summary>
-		public static void main(String[] args)
+		public static void Main(String[] args)
 		{
 			Application.Run(new main_Window());
 		}
@@ -715,11 +717,54 @@ namespace GameOfLife2
 		}
 
 		/// <summary>
+		/// Moves the speed trackbar to the value typed in the textbox, or puts the trackbar's value
+		/// back when the text is not a whole number in its range.
+		/// </summary>
+		private void txtSpeed_Leave(object sender, System.EventArgs e)
+		{
+			int speed;
+			if(int.TryParse(txtSpeed.Text, out speed) && speed >= trackSpeed.Minimum && speed <= trackSpeed.Maximum)
+				trackSpeed.Value = speed;
+			else
+				txtSpeed.Text =""+trackSpeed.Value;
+		}
+
+		/// <summary>
+		/// Saves the current simulation to the file chosen in the save file dialog box.
+		/// </summary>
+		private void lnkSaveSim_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			if(saveFileDialog.ShowDialog() == DialogResult.OK)
+				using(Stream file = saveFileDialog.OpenFile())
+					new BinaryFormatter().Serialize(file, gridHandle);
+		}
+
+		/// <summary>
+		/// Shows the open file dialog box; its FileOk handler loads the chosen simulation.
+		/// </summary>
+		private void lnkLoadSim_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+		{
+			openFileDialog.ShowDialog();
+		}
+
+		/// <summary>
 		/// Event handler for the open file dialog box.
 		/// </summary>
 		private void openFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-      
+			try
+			{
+				using(Stream file = File.OpenRead(openFileDialog.FileName))
+					gridHandle = (Environment)new BinaryFormatter().Deserialize(file);
+			}
+			catch(Exception)
+			{
+				// The current simulation stays, and the dialog stays open for another choice.
+				MessageBox.Show(openFileDialog.FileName + " is not a saved simulation.","Game of Life.NET",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				e.Cancel = true;
+				return;
+			}
+			environment_Window.Image = gridHandle.getGridImage();
 		}
 	}
 }

@@ -350,6 +350,59 @@ namespace GameOfLife2
             this.set();
         }
 
+        /// <summary>
+        /// Reads the boxes and, when every value is a number in its range, applies them all to the
+        /// grid and to main_Window. Otherwise a message box says which value is wrong, and nothing
+        /// is applied.
+        /// </summary>
+        /// <returns>true if the settings were applied</returns>
+        private bool set()
+        {
+            int rule1, rule2, rule3, cyclesPer, cyclesUntil;
+            double prob;
+            string error = null;
+            if (!int.TryParse(this.rule1_TextBox.Text, out rule1) || rule1 < 0 || rule1 > 8)
+            {
+                error = "The number of cells required for a new cell must be a whole number from 0 to 8.";
+            }
+            else if (!int.TryParse(this.rule3_TextBox.Text, out rule3) || rule3 < 0 || rule3 > 7)
+            {
+                error = "The minimum population density must be a whole number from 0 to 7.";
+            }
+            else if (!int.TryParse(this.rule2_TextBox.Text, out rule2) || rule2 < rule3 || rule2 > 8)
+            {
+                error = "The maximum population density must be a whole number from the minimum to 8.";
+            }
+            else if (!int.TryParse(this.cycles_Per_TextBox.Text, out cyclesPer) || cyclesPer < 1)
+            {
+                error = "The cycles per stage of life must be a whole number of at least 1.";
+            }
+            else if (!int.TryParse(this.cycles_Until_TextBox.Text, out cyclesUntil) || cyclesUntil < 1)
+            {
+                error = "The cycles until disease is fatal must be a whole number of at least 1.";
+            }
+            else if (!double.TryParse(this.prob_TextBox.Text, out prob) || prob < 0 || prob > 1)
+            {
+                error = "The probability of disease must be a number from 0 to 1, such as .0005.";
+            }
+            else
+            {
+                this.gridHandle.setRules(rule1, rule2, rule3);
+                this.gridHandle.setCyclesPerLifeStage(cyclesPer);
+                this.gridHandle.setDaysToDieWithDisease(cyclesUntil);
+                this.gridHandle.setDiseaseProb(prob);
+                this.gridHandle.setContagios(this.contagious_CheckBox.Checked);
+                this.gridHandle.setAging(this.aging_CheckBox.Checked);
+                main_Window.settingAllowSpawning = this.chkAllowSpawn.Checked;
+                // Nothing is pending any more.
+                this.apply_Settings.Enabled = false;
+                return true;
+            }
+
+            MessageBox.Show(error, "Settings", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return false;
+        }
+
         private void cancel_Change_Click(object sender, EventArgs e)
         {
             this.Close();
