@@ -532,6 +532,10 @@ namespace GameOfLife2
 			// 10 = 3, so every pixel from 30 to 39 maps to cell 3.
 			int	xVal = (e.X - e.X % 10) / 10;
 			int	yVal = (e.Y - e.Y % 10) / 10;
+			// The picture box is wider and taller than the 50 by 50 cells: a click past them is
+			// on no cell.
+			if(xVal >= 50 || yVal >= 50)
+				return;
 			int cellType = 0;
 
 			// Cell type codes passed to the grid: 1 young (the default when no other age is

@@ -24,6 +24,19 @@ namespace GameOfLife2.Tests
         }
 
         [Fact]
+        public void ClickOnTheGridPlacesACellAndAClickPastItsCellsDoesNothing()
+        {
+            using (var window = new main_Window())
+            {
+                var grid = Access.Get<Environment>(window, "gridHandle");
+                foreach (var point in new[] { new[] { 15, 55 }, new[] { 503, 55 }, new[] { 15, 503 } })
+                    Access.Call(window, "environment_Window_MouseDown", window, new MouseEventArgs(MouseButtons.Left, 1, point[0], point[1], 0));
+
+                Assert.Equal(new string('.', 55) + "1" + new string('.', 2444), Access.Snapshot(grid));
+            }
+        }
+
+        [Fact]
         public void SpeedBoxMovesTheTrackbarAndIntervalAndPutsBadTextBack()
         {
             using (var window = new main_Window())
