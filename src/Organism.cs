@@ -139,7 +139,8 @@ namespace GameOfLife2
 
         /// <summary>
         /// Stage 4 means sick rather than a life stage. Other stages are reached by aging one cycle
-        /// at a time, so disease may also be rolled along the way.
+        /// at a time, so disease may also be rolled along the way. A cell that dies on the way, or
+        /// doesn't age, stays where it stopped.
         /// </summary>
         public virtual void setStage(int newStage)
         {
@@ -149,7 +150,7 @@ namespace GameOfLife2
             }
             else
             {
-                while (this.getLifeStage() != newStage)
+                while (this.alive && Organism.aging && this.getLifeStage() != newStage)
                 {
                     this.ageOneCycle();
                 }

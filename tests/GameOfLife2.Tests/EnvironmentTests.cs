@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using GameOfLife2;
 using Xunit;
 
@@ -144,6 +145,17 @@ namespace GameOfLife2.Tests
             Assert.False(Alive(grid, 2, 5));
             grid.clearEnvironment();
             Assert.Equal(new string('.', 2500), Access.Snapshot(grid));
+
+            // A cell that falls sick and dies while it is aged to its stage, or that doesn't age,
+            // stops there.
+            foreach (bool aging in new[] { true, false })
+            {
+                var cell = new Organism(true, 2, 1, aging ? 1 : 0, aging);
+                var toOld = new Thread(() => cell.setStage(3)) { IsBackground = true };
+                toOld.Start();
+                Assert.True(toOld.Join(5000));
+                Assert.Equal(!aging, cell.getAlive());
+            }
         }
     }
 }
