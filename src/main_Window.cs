@@ -678,9 +678,13 @@ namespace GameOfLife2
 
 			// Load the configuretion file.
 			configXML = new System.Data.DataSet();
-			// Reads the preferences from the working directory; the first row of the first table
-			// must exist and hold an AllowSpawning column.
-			configXML.ReadXml("./settings.xml");
+			// Reads the preferences from the working directory. A missing or empty file, or one
+			// with no row, is read as the default, spawning off, and closing writes it anew.
+			FileInfo settingsFile = new FileInfo("./settings.xml");
+			if(settingsFile.Exists && settingsFile.Length > 0)
+				configXML.ReadXml("./settings.xml");
+			if(configXML.Tables.Count == 0)
+				configXML.ReadXml(new StringReader("<settings><config><AllowSpawning>False</AllowSpawning></config></settings>"));
 			// Read the stored settings values.
 			DataRow dr = configXML.Tables[0].Rows[0];
 			// Any value other than "true", in any letter case, turns spawning off.
@@ -714,8 +718,7 @@ namespace GameOfLife2
 			else 
 				ok = "False";
 
-			// Writes back into the same row read at load, so closing depends on the load handler
-			// having filled configXML.
+			// Writes back into the same row read at load.
 			configXML.Tables[0].Rows[0]["AllowSpawning"] = ok;
 			configXML.WriteXml("./settings.xml");
 		}

@@ -21,6 +21,23 @@ namespace GameOfLife2.Tests
                 window.Close();
             }
             Assert.Contains("<AllowSpawning>False</AllowSpawning>", File.ReadAllText("settings.xml"));
+
+            // A missing or empty settings file, or one with no row, starts with spawning off and
+            // is written anew at close.
+            foreach (string text in new[] { null, "", "<settings/>" })
+            {
+                File.Delete("settings.xml");
+                if (text != null)
+                    File.WriteAllText("settings.xml", text);
+                main_Window.settingAllowSpawning = true;
+                using (var window = new main_Window())
+                {
+                    Access.Call(window, "main_Window_Load", window, System.EventArgs.Empty);
+                    Assert.False(main_Window.settingAllowSpawning);
+                    Access.Call(window, "main_Window_FormClosing", window, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                }
+                Assert.Contains("<AllowSpawning>False</AllowSpawning>", File.ReadAllText("settings.xml"));
+            }
         }
 
         [Fact]
