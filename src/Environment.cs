@@ -332,7 +332,7 @@ namespace GameOfLife2
 		private void paintCell(Organism currentOrg, int y, int x, Bitmap gridImage)
 		{
 			// This is called once per living cell, and each call creates a Graphics object and a
-			// brush for that cell.
+			// brush for that cell, and releases both when done.
 			Graphics g = Graphics.FromImage(gridImage);
 			Color color1,color2;
 			Rectangle cellEllipse = new Rectangle(y,x,10,10);
@@ -365,7 +365,8 @@ namespace GameOfLife2
 			}
 			LinearGradientBrush brush = new LinearGradientBrush(cellEllipse,color1,color2,LinearGradientMode.ForwardDiagonal);
 			g.FillEllipse(brush,cellEllipse);
-		
+			brush.Dispose();
+			g.Dispose();
 		}// end paintCell
 		
 		
