@@ -27,8 +27,7 @@ namespace GameOfLife2
 
         private static double diseaseProb;
 
-        public Organism() 
-            : base()
+        public Organism()
         {
             Organism.aging = true;
             this.alive = true;
@@ -40,8 +39,7 @@ namespace GameOfLife2
             Organism.diseaseProb = 0.0005D;
         }
 
-        public Organism(bool alive, int cyclesPerLifeStage, int daysToDieWithDisease, double diseaseProb, bool aging) 
-            : base()
+        public Organism(bool alive, int cyclesPerLifeStage, int daysToDieWithDisease, double diseaseProb, bool aging)
         {
             this.alive = alive;
             Organism.aging = aging;
@@ -82,7 +80,7 @@ namespace GameOfLife2
                 {
                     // The age is checked before it is incremented. With cyclesPerLifeStage = 2,
                     // the organism dies on the call made when its age is 6.
-                    if (this.ageInCycles == 3 * Organism.cyclesPerLifeStage && Organism.aging == true)
+                    if (this.ageInCycles == 3 * Organism.cyclesPerLifeStage)
                     {
                         this.alive = false;
                     }
@@ -98,20 +96,10 @@ namespace GameOfLife2
 
         private bool makeSick()
         {
-            bool intobject = false;
             // Next(10000) gives 0 to 9999, which scales to 0.0000 to 0.9999 in steps of 0.0001.
             // With diseaseProb = 0.0005, draws 0 to 4 fall below it, about 5 in 10000.
             double newsick = Organism.rand.Next(10000) * 0.0001D;
-            if (newsick < Organism.diseaseProb)
-            {
-                intobject = true;
-            }
-            else
-            {
-                intobject = false;
-            }
-
-            return intobject;
+            return newsick < Organism.diseaseProb;
         }
 
         /// <summary>
@@ -120,21 +108,21 @@ namespace GameOfLife2
         /// </summary>
         public virtual int getLifeStage()
         {
-            int intobject = 0;
+            int stage = 0;
             if (this.ageInCycles <= Organism.cyclesPerLifeStage)
             {
-                intobject = 1;
+                stage = 1;
             }
             else if (this.ageInCycles <= 2 * Organism.cyclesPerLifeStage)
             {
-                intobject = 2;
+                stage = 2;
             }
             else
             {
-                intobject = 3;
+                stage = 3;
             }
 
-            return intobject;
+            return stage;
         }
 
         /// <summary>
