@@ -622,7 +622,6 @@ namespace GameOfLife2
 		/// </summary>
 		private void lnkStartStopSim_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			bool TRUE = true;
 			if(isRunning)
 			{			
 				number_Of_Cycles.Text =""+currentCount;
@@ -636,16 +635,16 @@ namespace GameOfLife2
 				// The timer takes the stored interval here because the trackbar handler may have
 				// changed it while stopped.
 				simulation_Timer.Interval = interval;
-				simulation_Timer.Enabled = TRUE;
+				simulation_Timer.Enabled = true;
 				this.lnkStartStopSim.Text = "Stop simulation";
 				picStartStop.Image = imageListIcons.Images[1];
 			}
-			// The flag is flipped only after both branches above have read the old value; XOR with
-			// true is a toggle, so running becomes stopped and the reverse.
-			isRunning ^= TRUE;
+			// The flag is flipped only after both branches above have read the old value, so
+			// running becomes stopped and the reverse.
+			isRunning = !isRunning;
 			// The add-cell choices are only enabled while the simulation is stopped, the inverse
 			// of isRunning.
-			grpAddCell.Enabled = isRunning ^ TRUE;
+			grpAddCell.Enabled = !isRunning;
 		}
 
 		/// <summary>
