@@ -59,7 +59,7 @@ namespace GameOfLife2
         /// components stays null because the designer code adds no components, and Dispose checks
         /// for that.
         /// </summary>
-        public settings_Window(main_Window form, Environment gridHandle) : base()
+        public settings_Window(main_Window form, Environment gridHandle)
         {
             this.components = null;
             this.InitializeComponent();

@@ -10,8 +10,7 @@ namespace GameOfLife2.Properties
 
         private static CultureInfo _resCulture;
 
-        public Resources() 
-            : base()
+        public Resources()
         {
         }
 
@@ -26,8 +25,7 @@ namespace GameOfLife2.Properties
             {
                 if (Resources._resMgr == null)
                 {
-                    ResourceManager resman = new ResourceManager("GameOfLife2.Properties.Resources", typeof(Resources).Assembly);
-                    Resources._resMgr = resman;
+                    Resources._resMgr = new ResourceManager("GameOfLife2.Properties.Resources", typeof(Resources).Assembly);
                 }
 
                 return Resources._resMgr;
