@@ -176,15 +176,15 @@ namespace GameOfLife2
 		{
 			// start off at zero neighbors
 			// if the middle is dead, it'll count itself
-			int deadCell;
+			int neighbors;
 			// The scan below covers the cell itself. Starting a living cell at -1 cancels its own
 			// count. Example: a living cell with 3 living neighbours scores 4 in the loop, and 4 -
 			// 1 gives 3.
 			if(tempGrid[y][x].getAlive() == false)
-				deadCell = 0;
+				neighbors = 0;
 			// if it's alive, it doesn't count itself
 			else
-				deadCell = -1;
+				neighbors = -1;
 			// At an edge the scan is cut to the cells inside the grid, so a corner cell checks a
 			// 2x2 block and an edge cell checks a 2x3 block. Cells past the border count as dead.
 			int vStart, vStop, hStart, hStop;
@@ -225,11 +225,11 @@ namespace GameOfLife2
 				for(int horizOffset = x+hStart;horizOffset <= x+hStop;horizOffset++)
 				{
 					if(tempGrid[verticalOffset][horizOffset].getAlive() == true)
-						deadCell++;
+						neighbors++;
 				}
 			}			
 				
-			return deadCell;
+			return neighbors;
 		}// end getNeighbors
 		
 		
